@@ -29,12 +29,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: Start where not yet called, every Update, then each coroutine resumes once;
-		/// Destroy and LoadLevel take effect at its end.
+		/// One frame: Start where not yet called, every Update, then each coroutine started before
+		/// this frame resumes once; Destroy and LoadLevel take effect at its end.
 		/// </summary>
 		public static void Frame(float frameTime)
 		{
 			Time.unscaledDeltaTime = frameTime;
+			var resuming = coroutines.ToList();
 			List<MonoBehaviour> all = scene.SelectMany(go => go.components).ToList();
 			foreach (MonoBehaviour c in all)
 				if (!c.started)
@@ -44,7 +45,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour c in all)
 				Call(c, "Update");
-			foreach (var co in coroutines.ToList())
+			foreach (var co in resuming)
 				if (!co.Item2.MoveNext())
 					coroutines.Remove(co);
 			scene.RemoveAll(destroyed.Contains);

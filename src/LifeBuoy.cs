@@ -89,7 +89,7 @@ public class LifeBuoy : MonoBehaviour {
 			if (!Main.play)
 				{
 					MoveDown(Obj);
-					break;
+					yield break;
 				}
 			// When hit, the descent lasts 0.6 × elapsed rise. A hit at t 0.5 sinks in 0.3 s.
 			if (MoveDownIs)

@@ -94,23 +94,22 @@ public class Main : MonoBehaviour {
 		
 		postScoreToLeaderBoard(Score);
 		
-		// With the "Ad" pref set to 1, the high score is neither saved nor shown and no
-		// interstitial runs.
+		int scoreMax = PlayerPrefs.GetInt("Score");			
+		
+		if (scoreMax < Score)
+		{
+			scoreMax = Score;
+			PlayerPrefs.SetInt("Score",scoreMax);	
+		}
+		
+		GameObject go = GameObject.Find("highScore");	
+		tk2dTextMesh txt = (tk2dTextMesh)go.GetComponent(typeof(tk2dTextMesh));	
+		txt.text = "HIGHSCORE "+scoreMax.ToString();	
+		txt.Commit();
+		
+		// With the "Ad" pref set to 1, no interstitial runs.
 		if (PlayerPrefs.GetInt("Ad")!=1)
 		{
-			int scoreMax = PlayerPrefs.GetInt("Score");			
-		
-			if (scoreMax < Score)
-			{
-				scoreMax = Score;
-				PlayerPrefs.SetInt("Score",scoreMax);	
-			}
-			
-			GameObject go = GameObject.Find("highScore");	
-			tk2dTextMesh txt = (tk2dTextMesh)go.GetComponent(typeof(tk2dTextMesh));	
-			txt.text = "HIGHSCORE "+scoreMax.ToString();	
-			txt.Commit();
-		
 		// ShowTime cycles 0→1→2→3→4→5→0, showing an interstitial at 0 and 3, so every third
 		// finished game.
 		if (ShowTime == 0 || ShowTime == 3)

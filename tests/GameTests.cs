@@ -157,16 +157,19 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void TheAdPrefStopsTheBannerTheInterstitialAndTheHighScore()
+	public void TheAdPrefStopsTheBannerAndTheInterstitialButKeepsTheHighScore()
 	{
 		Play("send play onStartNewGame", "wait 0.05");
 		Main.onShowSmartBanner();
 		Assert.Equal("AdMob shows a banner\n", Shown());
 		PlayerPrefs.SetInt("Ad", 1);
+		PlayerPrefs.SetInt("Score", 500);
 		Main.ShowTime = 0;
+		Main.Score = 900;
 		Main.onShowSmartBanner();
 		Main.onShow();
-		Assert.Equal("GameCenter submits score 0\n", Shown());
+		Assert.Equal("GameCenter submits score 900\nhighScore: HIGHSCORE 900\n", Shown());
+		Assert.Equal(900, PlayerPrefs.GetInt("Score"));
 	}
 
 	[Fact]
@@ -250,8 +253,8 @@ public class GameTests {
 	[Fact]
 	public void LayoutPlacesByScreenPercentAndScalesToTheScreenWidth()
 	{
-		Screen.width = 1340;
 		Play("send play onStartNewGame", "wait 0.02");
+		Screen.width = 1340;
 		Camera.main.gameObject.transform.position = new Vector3(3, 4, -10);
 		Play("wait 0.02");
 		Vector3 centre = GameObject.Find("highScore").transform.position;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using tk2dRuntime.TileMap;
 
 
 public class SimpleButton : MonoBehaviour {

@@ -2,10 +2,6 @@
 // src/ calls. What it would draw is printed through Debug.Log, one line each.
 using UnityEngine;
 
-namespace tk2dRuntime.TileMap
-{
-}
-
 public class tk2dTextMesh : MonoBehaviour {
 	public string text;
 

@@ -39,7 +39,7 @@ public class LifeBuoy : MonoBehaviour {
 		music = (MusicAI)musicObj.GetComponent("MusicAI");
 	
 		// The first rise is delayed by a random 0–10 s, so the buoys start at different moments.
-		StartMove = Random.Range(0f,(maxTime));
+		StartMove = Random.Range(0f,maxTime);
 		
 		spAnim = (tk2dSpriteAnimator)sp.GetComponent("tk2dSpriteAnimator");	
 	}
@@ -52,7 +52,7 @@ public class LifeBuoy : MonoBehaviour {
 			Timer =0;
 			// Later gaps are random in [2, maxTime+2), and maxTime shrinks by 0.6 each time.
 			// Pop-ups speed up until maxTime reaches -0.2 after 17 rounds.
-			StartMove = Random.Range(0f,(maxTime))+2;
+			StartMove = Random.Range(0f,maxTime)+2;
 			if(Main.play)
 				MoveUP();
 			if (maxTime > 0)

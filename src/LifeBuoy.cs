@@ -27,7 +27,7 @@ public class LifeBuoy : MonoBehaviour {
 	public bool MoveDownIs;
 	public int BonusTime;
 	
-	Sharks on;
+	Sharks sharks;
 	tk2dSpriteAnimator spAnim;
 	MusicAI music;
 	
@@ -73,17 +73,17 @@ public class LifeBuoy : MonoBehaviour {
 			nt = Mathf.Sin(nt*Mathf.PI*0.5f);
 			
 			// The shark only becomes hittable after 30% of the rise, and only once per rise.
-			if (time*0.3f < t && !on.SharkMove && OnShark)
+			if (time*0.3f < t && !sharks.SharkMove && OnShark)
 			{	
 				OnShark = false;
-				on.SharkMove = true;
+				sharks.SharkMove = true;
 				spAnim.Play("sp");
 				music.onPlaySp();
 			}
 			
 			// The value falls linearly from 200 to 100 over the rise. With time 1 and t 0.5 it is
 			// 150.
-			on.PriceShark = 200 - (t /(time/100)); 
+			sharks.PriceShark = 200 - (t /(time/100)); 
 		
 			tf.localPosition = Vector3.Lerp(fromPos, toPos, nt);
 			if (!Main.play)
@@ -117,9 +117,9 @@ public class LifeBuoy : MonoBehaviour {
 			
 			
 			// Past 40% of the descent the shark can no longer be hit.
-			if (time*0.4f < t && on.SharkMove)
+			if (time*0.4f < t && sharks.SharkMove)
 			{	
-				on.SharkMove = false;
+				sharks.SharkMove = false;
 			}
 			
 			if (time*0.4f < t && spPlay)
@@ -130,7 +130,7 @@ public class LifeBuoy : MonoBehaviour {
 			}
 
 			// The value falls from 100 toward 0 while sinking.
-			on.PriceShark = 100 - (t /(time/100)); 
+			sharks.PriceShark = 100 - (t /(time/100)); 
 			
 			tf.localPosition = Vector3.Lerp(fromPos, toPos, nt);
 			if (MoveDownIs)
@@ -156,13 +156,13 @@ public class LifeBuoy : MonoBehaviour {
 			if (shark==null)
 			{
 				shark = (GameObject)Instantiate(Resources.Load("Shark"));
-				on = (Sharks)shark.GetComponent("Sharks");	
+				sharks = (Sharks)shark.GetComponent("Sharks");	
 				
 				sprite = (tk2dSprite)shark.GetComponent("tk2dSprite");	
-				on.buoy = gameObject;
+				sharks.buoy = gameObject;
 			}
 
-			on.PriceShark = 200;
+			sharks.PriceShark = 200;
 			
 			// A roll above 9 out of [0,10) makes about a 10% chance of a bonus shark worth 1
 			// second.

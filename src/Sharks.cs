@@ -18,7 +18,7 @@ public class Sharks : MonoBehaviour {
 	public GameObject buoy;
 	
 	tk2dSpriteAnimator anim;
-	LifeBuoy on;
+	LifeBuoy lifeBuoy;
 	// Use this for initialization
 	void Start () {
 			
@@ -27,7 +27,7 @@ public class Sharks : MonoBehaviour {
 		hammer = GameObject.Find("hammer");	
 		anim = (tk2dSpriteAnimator)hammer.GetComponent("tk2dSpriteAnimator");
 		
-		on = (LifeBuoy)buoy.GetComponent("LifeBuoy");
+		lifeBuoy = (LifeBuoy)buoy.GetComponent("LifeBuoy");
 	}
 	
 	// Update is called once per frame
@@ -54,7 +54,7 @@ public class Sharks : MonoBehaviour {
 		{
 			GameObject bonus;
 			// Bonus sharks add BonusTime seconds to the clock instead of points.
-			if (on.BonusTime > 0)
+			if (lifeBuoy.BonusTime > 0)
 				bonus = (GameObject)Instantiate(Resources.Load("BonusTime"));
 			else
 				bonus = (GameObject)Instantiate(Resources.Load("ScoreBonus"));
@@ -67,14 +67,14 @@ public class Sharks : MonoBehaviour {
 			bonus.transform.position = toPos;			
 			
 			// Tells the buoy to cut its tween short and sink the shark.
-			on.MoveDownIs = true;
+			lifeBuoy.MoveDownIs = true;
 			anim.Play("hammer");
 			audio.PlayOneShot(SharkAdd);
 			
-			if (on.BonusTime > 0)
+			if (lifeBuoy.BonusTime > 0)
 			{
-				bon.bonus = on.BonusTime;
-				Main.Timer +=on.BonusTime;
+				bon.bonus = lifeBuoy.BonusTime;
+				Main.Timer +=lifeBuoy.BonusTime;
 				
 				
 				tk2dTextMesh txt = (tk2dTextMesh)timer.GetComponent(typeof(tk2dTextMesh));	

@@ -9,9 +9,9 @@ public class MusicAI : MonoBehaviour {
 	public AudioClip fail;
 	
 	/// <summary>
-	/// true means sound on; SimpleButton silences the listener when this is false.
+	/// SimpleButton silences the listener when this is false.
 	/// </summary>
-	public static bool mute = true;
+	public static bool soundOn = true;
 
 	public void onPlaySp()
 	{

@@ -73,7 +73,7 @@ public class SimpleButton : MonoBehaviour {
 	/// </summary>
 	void updateMute()
 	{
-		if (!MusicAI.mute)
+		if (!MusicAI.soundOn)
 		{
 				tk2dButton but = (tk2dButton)gameObject.GetComponent(typeof(tk2dButton));	
 				but.buttonDownSprite = "btn_sound_off";	
@@ -104,9 +104,9 @@ public class SimpleButton : MonoBehaviour {
 	{
 		// The flag is inverted first; a false value afterwards means muted, so the volume goes to
 		// 0.
-		MusicAI.mute  =!MusicAI.mute ; 
+		MusicAI.soundOn  =!MusicAI.soundOn ; 
 		
-		if (!MusicAI.mute)
+		if (!MusicAI.soundOn)
 		{
 			
 				tk2dButton but = (tk2dButton)gameObject.GetComponent(typeof(tk2dButton));	

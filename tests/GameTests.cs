@@ -17,7 +17,7 @@ public class GameTests {
 		Console.SetOut(screen);
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
-		MusicAI.mute = true;
+		MusicAI.soundOn = true;
 		Screen.width = 640;
 		PlayerPrefs.SetInt("Ad", 0);
 		Program.Boot();
